@@ -74,7 +74,7 @@ public class GameManager : MonoBehaviour
         {
             Debug.Log("state change");
             pause_state *= -1;
-            pause_tint.SetActive(System.Convert.ToBoolean(pause_state+1));
+            pause_tint.SetActive(true); // on resume, PauseMenu hides it once PlaySong has unpaused the music
         }
 
         if(results_flag == 1 && resultsScreen.activeInHierarchy != true)
