@@ -1,6 +1,7 @@
-// Stands in for the game's Unity scene files (TitleScreen, SongSelect, DifficultySelect), which are not in the project:
+// Stands in for the game's Unity scene files (TitleScreen, SongSelect, DifficultySelect, Gameplay), which are not in the project:
 // it makes each scene's objects that the scripts find by name or receive in their fields, wired as the scripts expect.
 // The order in which objects are made is the order in which they start and update.
+using System.Linq;
 using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
@@ -12,6 +13,7 @@ public static class Scenes
         if (scene == "TitleScreen") TitleScreen();
         else if (scene == "SongSelect") SongSelect();
         else if (scene == "DifficultySelect") DifficultySelect();
+        else if (scene == "Gameplay") Gameplay();
     }
 
     static void TitleScreen()
@@ -75,6 +77,65 @@ public static class Scenes
             Wire(select, difficulty + "Selected", Label(difficulty + "Selected", "> " + difficulty + " <", canvas, 0, y));
             y -= 100;
         }
+    }
+
+    // SongPlayer first, Pause_BG (PauseMenu) next and GameManager after the Canvas: PlaySong finds Pause_BG before
+    // GameManager hides it, and each frame PlaySong updates before PauseMenu, and PauseMenu before GameManager.
+    static void Gameplay()
+    {
+        var player = Make("SongPlayer");
+        player.AddComponent<AudioSource>();
+        player.AddComponent<PlaySong>();
+        var canvas = Make("Canvas");
+        var score = Label("Score", "", canvas, 600, 300);
+        var combo = Label("Combo", "", canvas, 600, 200);
+        var pause = Make("Pause_BG", canvas);
+        pause.AddComponent<PauseMenu>();
+        Make("Resume", pause, 0, 100).AddComponent<Image>();
+        Make("Retry", pause).AddComponent<Image>();
+        Make("Return", pause, 0, -100).AddComponent<Image>();
+        var notes = Make("Notes", canvas).AddComponent<appearandanimate>();
+        notes.NoteParent = Make("NoteParent", notes.gameObject).transform;
+        notes.NoteSprite = Make("NoteSprite", notes.gameObject);
+        notes.NoteSprite.AddComponent<RectTransform>();
+        notes.NoteSprite.AddComponent<Collider2D>().radius = 5;
+        var note = notes.NoteSprite.AddComponent<NoteObject>();
+        for (int direction = 1; direction <= 8; direction++) // as notemotion flies them, keys Q A Z X C D E W
+        {
+            float angle = 0.7853982f * (direction - 1) + 2.3561945f;
+            var activator = Make("Activator " + "QAZXCDEW"[direction - 1], canvas, 270 * Mathf.Cos(angle), 270 * Mathf.Sin(angle));
+            activator.tag = "Activator";
+            activator.AddComponent<Collider2D>().radius = 55; // with the note's 5, reached from 60 units off
+        }
+        Make("Effects", canvas);
+        var templates = Make("Effect templates", canvas);
+        templates.SetActive(false);
+        note.hitEffect = Effect("Normal", templates);
+        note.goodEffect = Effect("Good", templates);
+        note.perfectEffect = Effect("Perfect", templates);
+        note.missEffect = Effect("Miss", templates);
+        var manager = Make("GameManager").AddComponent<GameManager>();
+        manager.multiplierThresholds = new[] { 4, 8, 16 };
+        manager.scoreText = score.GetComponent<Text>();
+        manager.comboText = combo.GetComponent<Text>();
+        var results = manager.resultsScreen = Make("Results");
+        manager.normalsText = Label("Normal", "", results, 0, 200).GetComponent<Text>();
+        manager.goodsText = Label("Good", "", results, 0, 150).GetComponent<Text>();
+        manager.perfectsText = Label("Perfect", "", results, 0, 100).GetComponent<Text>();
+        manager.missesText = Label("Miss", "", results, 0, 50).GetComponent<Text>();
+        manager.percentHitText = Label("Hit", "", results).GetComponent<Text>();
+        manager.finalScoreText = Label("Final score", "", results, 0, -50).GetComponent<Text>();
+        manager.ranksactive = new[] { "all hit", "over 90%", "over 80%", "over 70%", "over 60%", "the rest" }
+            .Select(rank => Make("Rank: " + rank, results, 0, -100)).ToArray();
+        Make("SceneListener").AddComponent<ReturnToMainMenu>();
+        Make("HighscoreUpdater").AddComponent<highscore>();
+    }
+
+    static GameObject Effect(string name, GameObject templates)
+    {
+        var effect = Make(name, templates);
+        effect.AddComponent<EffectObject>();
+        return effect;
     }
 
     static GameObject Make(string name, GameObject parent = null, float x = 0, float y = 0)

@@ -8,7 +8,7 @@ namespace UnityEngine
     {
         AudioClip current;
         bool playing, paused;
-        internal float time;
+        public float time;
         public float volume = 1;
 
         public AudioClip clip { get => current; set { current = value; Stop(); } }

@@ -42,6 +42,22 @@ static class Play
         Lines("Return", "210");
     }
 
+    // Song 1 on Medium, one frame in: its first note (Q) is dead on its activator for a key pressed 122 frames in.
+    public static void ToGameplay()
+    {
+        ToSongSelect();
+        Lines("Return", "DownArrow", "Return", "1");
+    }
+
+    // Each of song 1 Medium's six notes hit dead on, from the start of the chart.
+    public static readonly string[] AllPerfect = { "120", "Q", "29", "D", "29", "Z", "29", "W", "29", "C", "59", "A" };
+
+    public static string Effects()
+    {
+        var effects = Find("Effects").transform;
+        return string.Join(" ", Enumerable.Range(0, effects.childCount).Select(i => effects.GetChild(i).gameObject.name));
+    }
+
     public static string Scene => SceneManager.GetActiveScene().name;
 
     public static GameObject Find(string name) => GameObject.Find(name);
