@@ -1,6 +1,7 @@
 // The start of the game, in place of the Unity player: loads the title screen, plays the lines typed on standard
 // input as frames, and after each line prints the screen (the stand-in for the renderer).
 using System;
+using System.Linq;
 using System.Text;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -31,11 +32,8 @@ public static class Program
             for (uint i = 0; i < frames; i++) Engine.Frame();
             return true;
         }
-        var keys = new KeyCode[words.Length];
-        for (int i = 0; i < words.Length; i++)
-            if (!Enum.TryParse(words[i], true, out keys[i]) || !Enum.IsDefined(keys[i]) || char.IsDigit(words[i][0])) return false;
-        if (keys.Length == 0) return false;
-        Engine.Frame(keys);
+        if (words.Length == 0 || !words.All(word => Enum.GetNames<KeyCode>().Contains(word, StringComparer.OrdinalIgnoreCase))) return false;
+        Engine.Frame(words.Select(word => Enum.Parse<KeyCode>(word, true)).ToArray());
         return true;
     }
 

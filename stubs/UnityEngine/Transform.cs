@@ -11,7 +11,7 @@ namespace UnityEngine
         internal Transform parent;
         internal List<Transform> children = new List<Transform>();
 
-        public Quaternion rotation { get => localRotation; set => localRotation = value; }
+        public Quaternion rotation => localRotation;
 
         public Vector3 position
         {
