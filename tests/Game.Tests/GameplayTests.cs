@@ -6,13 +6,14 @@ using Xunit;
 public class GameplayTests
 {
     static GameManager Manager => GameManager.instance;
+    static AudioSource Song => Play.Find("SongPlayer").GetComponent<AudioSource>();
     static string Scores => File.ReadAllText("Assets/Song Select Screen/Resources/highscores.json");
 
     [Fact]
     public void NotesFlyToTheirActivatorsAndAreJudgedByDistance()
     {
         Play.ToGameplay();
-        Assert.Equal(("song1", true), (Play.Find("SongPlayer").GetComponent<AudioSource>().clip.name, Play.Find("SongPlayer").GetComponent<AudioSource>().isPlaying));
+        Assert.Equal(("song1", true), (Song.clip.name, Song.isPlaying));
         Assert.Equal(6, Manager.totalNotes);
         Play.Lines("120", "Q");
         Assert.Equal(("150", "Combo\nx1", "Perfect"), (Play.Text("Score"), Play.Text("Combo"), Play.Effects()));
@@ -51,7 +52,7 @@ public class GameplayTests
     {
         Play.ToGameplay();
         Play.Lines("109", "Escape", "1");
-        var music = Play.Find("SongPlayer").GetComponent<AudioSource>();
+        var music = Song;
         Assert.NotNull(Play.Find("Pause_BG"));
         Assert.False(music.isPlaying);
         float at = music.time;
@@ -79,7 +80,7 @@ public class GameplayTests
         Play.ToGameplay();
         Play.Lines("120", "Q", "10", "Escape", "DownArrow", "Return");
         Assert.Equal(("0", "Combo\nx0", 0f), (Play.Text("Score"), Play.Text("Combo"), Manager.perfectHits));
-        Assert.True(Play.Find("SongPlayer").GetComponent<AudioSource>().time < 0.1f);
+        Assert.True(Song.time < 0.1f);
         Play.Lines(Play.AllPerfect);
         Assert.Equal(("1200", 6f), (Play.Text("Score"), Manager.perfectHits));
     }
