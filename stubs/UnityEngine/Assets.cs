@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine: the assets read from Resources folders, and JsonUtility.
+// Stand-in for the Unity engine: the assets read from Resources folders, JsonUtility, and where saves are kept.
 using System;
 using System.IO;
 using System.Linq;
@@ -45,6 +45,12 @@ namespace UnityEngine
                     return BitConverter.ToInt32(wav, at + 4) / (float)bytesPerSecond;
             return 0;
         }
+    }
+
+    public static class Application
+    {
+        // The folder Saves in the current directory, beside Assets/, made when first asked for.
+        public static string persistentDataPath => Directory.CreateDirectory("Saves").FullName;
     }
 
     public static class JsonUtility

@@ -7,7 +7,7 @@ public class GameplayTests
 {
     static GameManager Manager => GameManager.instance;
     static AudioSource Song => Play.Find("SongPlayer").GetComponent<AudioSource>();
-    static string Scores => File.ReadAllText("Assets/Song Select Screen/Resources/highscores.json");
+    static string Scores => File.ReadAllText(Path.Combine(Application.persistentDataPath, "highscores.json"));
 
     [Fact]
     public void NotesFlyToTheirActivatorsAndAreJudgedByDistance()

@@ -25,9 +25,10 @@ public class highscore : MonoBehaviour
     private Scores read_from_json;
 
     private static highscore highscore_Instance;
+    private static string saved_scores => System.IO.Path.Combine(Application.persistentDataPath, "highscores.json");
     void Start()
     {
-        read_from_json = JsonUtility.FromJson<Scores>(Resources.Load<TextAsset>("highscores").text);
+        read_from_json = JsonUtility.FromJson<Scores>(System.IO.File.Exists(saved_scores) ? System.IO.File.ReadAllText(saved_scores) : Resources.Load<TextAsset>("highscores").text);
     }
 
     void Awake()
@@ -57,7 +58,7 @@ public class highscore : MonoBehaviour
 
     public void updateScoreShown(int index_now)
     {
-        read_from_json = JsonUtility.FromJson<Scores>(Resources.Load<TextAsset>("highscores").text);
+        read_from_json = JsonUtility.FromJson<Scores>(System.IO.File.Exists(saved_scores) ? System.IO.File.ReadAllText(saved_scores) : Resources.Load<TextAsset>("highscores").text);
         EasyScore.text = read_from_json.highscores[index_now].easyScore.ToString();
         MediumScore.text = read_from_json.highscores[index_now].mediumScore.ToString();
         HardScore.text = read_from_json.highscores[index_now].hardScore.ToString();
@@ -88,7 +89,7 @@ public class highscore : MonoBehaviour
         {
             string write_to_json = JsonUtility.ToJson(read_from_json);
             Debug.Log(write_to_json);
-            System.IO.File.WriteAllText("Assets/Song Select Screen/Resources/highscores.json", write_to_json);
+            System.IO.File.WriteAllText(saved_scores, write_to_json);
         }
     }
 }
