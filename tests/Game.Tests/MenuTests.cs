@@ -70,7 +70,7 @@ public class MenuTests
     public void HighScorePanelShowsTheBestsOfTheCentredSong()
     {
         Play.Start();
-        System.IO.File.WriteAllText("Assets/Song Select Screen/Resources/highscores.json",
+        System.IO.File.WriteAllText("Assets/Song_Select_Screen/Resources/highscores.json",
             "{\"highscores\":[{\"easyScore\":10,\"mediumScore\":20,\"hardScore\":30},{\"easyScore\":40,\"mediumScore\":50,\"hardScore\":60}]}");
         Play.Lines("Return", "210");
         Assert.Equal(new[] { "40", "50", "60" }, new[] { Play.Text("EasyScore"), Play.Text("MediumScore"), Play.Text("HardScore") });
