@@ -102,7 +102,7 @@ public static class Scenes
         var note = notes.NoteSprite.AddComponent<NoteObject>();
         for (int direction = 1; direction <= 8; direction++) // as notemotion flies them, keys Q A Z X C D E W
         {
-            float angle = 0.7853982f * (direction - 1) + 2.3561945f;
+            float angle = Mathf.PI / 4 * (direction - 1) + 3 * Mathf.PI / 4;
             var activator = Make("Activator " + "QAZXCDEW"[direction - 1], canvas, 270 * Mathf.Cos(angle), 270 * Mathf.Sin(angle));
             activator.tag = "Activator";
             activator.AddComponent<Collider2D>().radius = 55; // with the note's 5, reached from 60 units off

@@ -61,7 +61,7 @@ public class appearandanimate : MonoBehaviour
                 note.SetActive(true);
                 notemotion motion = note.AddComponent<notemotion>();
                 motion.Note = note;
-                motion.noteRotation = 0.7853982f * (note_list.Peek().destination_object-1) + 2.3561945f;
+                motion.noteRotation = Mathf.PI / 4 * (note_list.Peek().destination_object-1) + 3 * Mathf.PI / 4;
                 note_objects.Enqueue(note);
                 note_list.Dequeue();
             }
