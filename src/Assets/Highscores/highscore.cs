@@ -26,9 +26,10 @@ public class highscore : MonoBehaviour
 
     private static highscore highscore_Instance;
     private static string saved_scores => System.IO.Path.Combine(Application.persistentDataPath, "highscores.json");
+    private static string scores_json => System.IO.File.Exists(saved_scores) ? System.IO.File.ReadAllText(saved_scores) : Resources.Load<TextAsset>("highscores").text;
     void Start()
     {
-        read_from_json = JsonUtility.FromJson<Scores>(System.IO.File.Exists(saved_scores) ? System.IO.File.ReadAllText(saved_scores) : Resources.Load<TextAsset>("highscores").text);
+        read_from_json = JsonUtility.FromJson<Scores>(scores_json);
     }
 
     void Awake()
@@ -58,7 +59,7 @@ public class highscore : MonoBehaviour
 
     public void updateScoreShown(int index_now)
     {
-        read_from_json = JsonUtility.FromJson<Scores>(System.IO.File.Exists(saved_scores) ? System.IO.File.ReadAllText(saved_scores) : Resources.Load<TextAsset>("highscores").text);
+        read_from_json = JsonUtility.FromJson<Scores>(scores_json);
         EasyScore.text = read_from_json.highscores[index_now].easyScore.ToString();
         MediumScore.text = read_from_json.highscores[index_now].mediumScore.ToString();
         HardScore.text = read_from_json.highscores[index_now].hardScore.ToString();
